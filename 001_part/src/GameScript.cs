@@ -2249,11 +2249,16 @@ public class GameScript : MonoBehaviour
 	}
 	
     /// <summary>
-    /// Always returns 0, so the distance pass never reorders any cars.
+    /// Distance from the car at pos[i] to the next checkpoint: slots 0 to 2 are the AI cars, 3 the
+    /// player's car.
     /// </summary>
     public virtual float GetDistance(int i, GameObject nextCheckPoint)
 	{
-		return 0f;
+		int slot = int.Parse(pos[i]) - 1;
+		if (slot == 3)
+			return Vector3.Distance(nextCheckPoint.transform.position, carGameObject.transform.position);
+		AICar_Script[] aiCarScripts = { AICar1_Script, AICar2_Script, AICar3_Script };
+		return aiCarScripts[slot].GetDistance(nextCheckPoint.transform);
 	}
 	
     /// <summary>
