@@ -98,6 +98,10 @@ public class PlayerCar_Script : MonoBehaviour
 			audio.pitch = 2.0f;
 		}
 		
+        // Control 1 steers by tilting the phone; 2 uses the on-screen arrows.
+        if (GetPreference("Control") == 1)
+            UseAccelerometerControl();
+
         // Any steering input cuts drive to a third, so 1 becomes about 0.33.
         if(move == 0)
             speed = normalSpeed;
@@ -130,8 +134,9 @@ public class PlayerCar_Script : MonoBehaviour
 
         debugText = move.ToString();
 
+        // The sensitivity is stored as a percentage; a missing key means 100%.
         if (move != 0)
-            transform.Rotate(new Vector3(0, acceleration * rotateSpeed, 0));
+            transform.Rotate(new Vector3(0, acceleration * rotateSpeed * PlayerPrefs.GetInt("SensitivityOffset", 100) / 100f, 0));
         else 
             moveForward();
     }
