@@ -229,6 +229,7 @@ public class PurchaseScript : MonoBehaviour {
 		selectedPurchase="ADS";
 		
 		isWaiting=true;
+		AppStoreBinding.purchaseProduct("com.carumba.removeads", this);
 	}
 
 	/// <summary>
@@ -249,6 +250,7 @@ public class PurchaseScript : MonoBehaviour {
 		selectedPurchase="COINS";
 
 		isWaiting=true;
+		AppStoreBinding.purchaseProduct(productid, this);
 	}
 
 	/// <summary>
