@@ -165,9 +165,7 @@ public class BaseGUIScript : MonoBehaviour
 
         if (showCoinWindow == true)
         {
-            // The title reads the key "SensitivityOffest", while DrawIPadGUI reads
-            // "SensitivityOffset". These are two separate PlayerPrefs entries.
-            GUI.Window(2, new Rect((Screen.width - 150) / 2, Screen.height - 70, 150, 70), id => onCoinWindow(), "SensitivityOffset " + GetPreference("SensitivityOffest", "Float").ToString(), "CoinWindow_iPhone");
+            GUI.Window(2, new Rect((Screen.width - 150) / 2, Screen.height - 70, 150, 70), id => onCoinWindow(), "SensitivityOffset " + GetPreference("SensitivityOffset", "Float").ToString(), "CoinWindow_iPhone");
         }
     }
 
@@ -340,7 +338,7 @@ public class BaseGUIScript : MonoBehaviour
 
         if (showCoinWindow == true)
         {
-            GUI.Window(2, new Rect((Screen.width - 150) / 2, Screen.height - 70, 150, 70), id => onCoinWindow_iPhone(), "SensitivityOffset " + GetPreference("SensitivityOffest", "Float").ToString(), "CoinWindow_iPhone");
+            GUI.Window(2, new Rect((Screen.width - 150) / 2, Screen.height - 70, 150, 70), id => onCoinWindow_iPhone(), "SensitivityOffset " + GetPreference("SensitivityOffset", "Float").ToString(), "CoinWindow_iPhone");
         }
     }
 

@@ -551,9 +551,7 @@ public class TrackOptionScript1 : MonoBehaviour
 	public virtual bool DeductVartualCurrencyAmount(int amount)
 	{
 		print(" Current amount " + GetVartualCurrencyAmount().ToString());
-		// This prints the type of the price array field, not the price, because the field is
-		// shadowed by the parameter.
-		print("amount " + this.amount.ToString());
+		print("amount " + amount);
 		// Reuses the parameter to hold the balance after the purchase. A negative result returns
 		// false and leaves the stored coins unchanged. For example, 5000 coins minus a 6000 price
 		// gives -1000.
