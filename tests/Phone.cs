@@ -43,17 +43,24 @@ public abstract class Phone : IDisposable
 		Frames(frames);
 	}
 
-	/// <summary>Goes from the main menu through car, track and background selection to the race start.</summary>
-	protected void ToRace()
+	/// <summary>Goes from the main menu through car, track and background selection to GameScene.</summary>
+	protected void ToGameScene(int width = 480, int height = 320)
 	{
-		ToMainMenu();
-		Tap("480/480_game");
-		Tap("480/480_select_car");
-		Tap("480/480_select_track");
-		Tap("480/480_start_race");
+		ToMainMenu(width, height);
+		string p = width + "/" + width + "_";
+		Tap(p + "game");
+		Tap(p + "select_car");
+		Tap(p + "select_track");
+		Tap(p + "start_race");
 		Assert.Equal("GameScene", Application.loadedLevelName);
+	}
+
+	/// <summary>To GameScene, then through the countdown.</summary>
+	protected void ToRace(int width = 480, int height = 320)
+	{
+		ToGameScene(width, height);
 		Frames(300);
-		Assert.True(Script<GameScript>().isGameStarted);
+		Assert.True(Game.isGameStarted);
 	}
 
 	protected static GameScript Game { get { return Script<GameScript>(); } }
