@@ -43,6 +43,7 @@ public class RaceTests : Phone
 		Assert.True(Shows("Coins Collected: 50 coins "));
 		Assert.True(Shows("Reward:500 coins") || Shows("Reward: 500 coins"));
 		Assert.Equal(550f, PlayerPrefs.GetFloat("VartualAmount"));
+		Assert.False(PlayerCar.audio.isPlaying);
 		Tap("480/480_home");
 		Assert.Equal("SplashScene", Application.loadedLevelName);
 		Assert.Equal(0.5f, Script<AudioSource>("AudioListener").volume);
