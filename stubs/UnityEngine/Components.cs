@@ -20,14 +20,14 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity, centerOfMass;
-		public float drag, mass = 1f;
+		public float drag;
 	}
 
 	public class Collider : Component { }
 
 	public class WheelCollider : Collider
 	{
-		public float rpm, motorTorque, steerAngle, brakeTorque;
+		public float rpm, motorTorque, steerAngle;
 	}
 
 	public struct ContactPoint
@@ -40,11 +40,9 @@ namespace UnityEngine
 	public class Collision
 	{
 		public GameObject gameObject { get; }
-		public Collider collider { get; }
 		public ContactPoint[] contacts { get; }
 		internal Collision(Collider other, Collider own)
 		{
-			collider = other;
 			gameObject = other.gameObject;
 			contacts = new[] { new ContactPoint { thisCollider = own, otherCollider = other, point = other.transform.position } };
 		}

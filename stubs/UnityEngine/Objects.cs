@@ -41,11 +41,6 @@ namespace UnityEngine
 			clone.transform.rotation = rotation;
 			return original is GameObject ? (Object)clone : clone.GetComponent(original.GetType());
 		}
-		public static Object Instantiate(Object original)
-		{
-			GameObject root = original as GameObject ?? ((Component)original).gameObject;
-			return Instantiate(original, root.transform.position, root.transform.rotation);
-		}
 
 		/// <summary>
 		/// Copies a hierarchy with its components' fields; references to objects inside the original
@@ -105,7 +100,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform { get; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -164,7 +158,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public Component[] GetComponentsInChildren(Type type) { return gameObject.GetComponentsInChildren(type); }
 	}
 
 	/// <summary>Position and rotation, kept relative to the parent (scale is always 1).</summary>
@@ -176,7 +169,6 @@ namespace UnityEngine
 		public Quaternion localRotation = Quaternion.identity;
 
 		public override Transform transform { get { return this; } }
-		public int childCount { get { return children.Count; } }
 
 		/// <summary>Setting the parent keeps the world position and rotation, as in Unity.</summary>
 		public Transform parent
@@ -224,7 +216,6 @@ namespace UnityEngine
 		internal bool awoken, started;
 		readonly List<(string method, float time, float repeat)> invokes = new List<(string, float, float)>();
 		readonly List<IEnumerator> coroutines = new List<IEnumerator>();
-		public bool useGUILayout = true;
 
 		public static void print(object message) { Debug.Log(message); }
 
@@ -233,7 +224,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add((methodName, Time.time + time, repeatRate)); }
 		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-		public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
 
 		public Coroutine StartCoroutine(string methodName)
 		{

@@ -41,7 +41,6 @@ namespace UnityEngine
 
 		public static Vector3 acceleration { get; internal set; }
 		public static Touch[] touches { get; private set; } = new Touch[0];
-		public static int touchCount { get { return touches.Length; } }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static float GetAxis(string axisName) { return axisName == "Horizontal" ? horizontal : 0f; }
 
@@ -122,7 +121,6 @@ namespace UnityEngine
 		/// <summary>A key stored as another type reads as the default, as in Unity.</summary>
 		public static int GetInt(string key, int defaultValue = 0) { string v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture); }
 		public static float GetFloat(string key, float defaultValue = 0f) { string v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture); }
-		public static string GetString(string key, string defaultValue = "") { return Get(key, 's') ?? defaultValue; }
 		/// <summary>Every saved line, as the host's prefs command prints them.</summary>
 		public static IEnumerable<string> Lines()
 		{
@@ -164,13 +162,10 @@ namespace UnityEngine
 	public static class Debug
 	{
 		static StreamWriter log;
-		public static string logFile { get; private set; }
-
 		internal static void Open(string path)
 		{
 			log?.Dispose();
-			logFile = Path.GetFullPath(path);
-			log = new StreamWriter(logFile, false);
+			log = new StreamWriter(Path.GetFullPath(path), false);
 		}
 		internal static void Flush() { log?.Flush(); }
 		public static void Log(object message) { log?.WriteLine(message == null ? "Null" : message.ToString()); }
@@ -179,8 +174,7 @@ namespace UnityEngine
 	/// <summary>A ping whose answer never comes: this stand-in sends nothing.</summary>
 	public sealed class Ping
 	{
-		public string ip { get; }
-		public Ping(string address) { ip = address; }
+		public Ping(string address) { }
 		public bool isDone { get { return false; } }
 		public int time { get { return -1; } }
 		public void DestroyPing() { }
@@ -191,26 +185,14 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		readonly Task<byte[]> download;
-		public string url { get; }
 
 		public WWW(string url)
 		{
-			this.url = url;
 			download = url.StartsWith("file://", StringComparison.Ordinal)
 				? Task.FromResult(File.Exists(new Uri(url).LocalPath) ? File.ReadAllBytes(new Uri(url).LocalPath) : null)
 				: client.GetByteArrayAsync(url);
 		}
 
 		public bool isDone { get { return download.IsCompleted; } }
-		public byte[] bytes { get { return isDone && download.Status == TaskStatus.RanToCompletion ? download.Result ?? new byte[0] : new byte[0]; } }
-		public string error
-		{
-			get
-			{
-				if (!isDone) return null;
-				if (download.IsFaulted) return download.Exception.InnerException.Message;
-				return download.Result == null ? "file not found" : null;
-			}
-		}
 	}
 }
