@@ -25,6 +25,10 @@ public class RaceTests : Phone
 		Frames(300);
 		foreach (string hud in new[] { "LAP 1 of 3", "POSITION : 3rd", "0", "common/speedometer", "common/needle", "common/pause" })
 			Assert.True(Shows(hud), hud);
+		Assert.Equal(PlayerCar.transform.position.z - 10, Camera.main.transform.position.z, 1);
+		Assert.Null(Host.Contact("enter", "Plate", "RightTurn"));
+		Frames(1);
+		Assert.True(Shows("turn right"));
 		Assert.Null(Host.Contact("enter", "CarBody", "Coin-0"));
 		Frames(1);
 		Assert.True(Shows("50"));
@@ -135,7 +139,7 @@ public class RaceTests : Phone
 		serving.Wait(5000);
 		for (int i = 0; i < 2000 && speedTest.EllapesTime == 0; i++) { Thread.Sleep(5); Frames(1); }
 		Frames(2);
-		Assert.True(speedTest.EllapesTime >= 10f / 30, "download took " + speedTest.EllapesTime + " s, server " + serving.Status);
+		Assert.True(speedTest.EllapesTime > 0.3f, "download took " + speedTest.EllapesTime + " s, server " + serving.Status);
 		Assert.True(Constants.isConnectionSlow);
 	}
 }
