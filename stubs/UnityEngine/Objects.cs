@@ -83,7 +83,7 @@ namespace UnityEngine
 		static object Remap(object value, Dictionary<Object, Object> map)
 		{
 			if (value is Object o && map.TryGetValue(o, out Object mapped)) return mapped;
-			if (value is System.Array array && !(value is string))
+			if (value is System.Array array)
 			{
 				var copy = (System.Array)array.Clone();
 				for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
