@@ -115,7 +115,6 @@ namespace UnityEngine
 				foreach (Component c in self.components.ToArray())
 					if (c is MonoBehaviour mb && !self.destroyed) Send(mb, message, argument);
 			}
-			DestroyQueued();
 			return null;
 		}
 
