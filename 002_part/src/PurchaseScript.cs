@@ -229,7 +229,7 @@ public class PurchaseScript : MonoBehaviour {
 		selectedPurchase="ADS";
 		
 		isWaiting=true;
-		AppStoreBinding.purchaseProduct("com.carumba.removeads", this);
+		AppStoreBinding.purchaseProduct("removeads", this);
 	}
 
 	/// <summary>
