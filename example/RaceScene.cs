@@ -1,7 +1,6 @@
 // GameScene: the race. Four tracks share one rectangular loop: the cars start behind the finish
 // line facing +Z, drive up the left straight, then right along the top, down the right straight
 // and back along the bottom.
-using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class Scenes

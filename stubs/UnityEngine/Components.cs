@@ -32,8 +32,7 @@ namespace UnityEngine
 
 	public struct ContactPoint
 	{
-		public Collider thisCollider, otherCollider;
-		public Vector3 point;
+		public Collider thisCollider;
 	}
 
 	/// <summary>A collision as reported to the object whose collider is <c>own</c>.</summary>
@@ -44,7 +43,7 @@ namespace UnityEngine
 		internal Collision(Collider other, Collider own)
 		{
 			gameObject = other.gameObject;
-			contacts = new[] { new ContactPoint { thisCollider = own, otherCollider = other, point = other.transform.position } };
+			contacts = new[] { new ContactPoint { thisCollider = own } };
 		}
 	}
 

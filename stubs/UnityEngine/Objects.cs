@@ -155,9 +155,7 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public AudioSource audio { get { return gameObject.audio; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 	}
 
 	/// <summary>Position and rotation, kept relative to the parent (scale is always 1).</summary>
@@ -223,7 +221,6 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) { invokes.Add((methodName, Time.time + time, -1f)); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add((methodName, Time.time + time, repeatRate)); }
 		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
 
 		public Coroutine StartCoroutine(string methodName)
 		{

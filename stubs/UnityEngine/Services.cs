@@ -20,16 +20,15 @@ namespace UnityEngine
 		internal static void Advance() { deltaTime = timeScale / 30f; time += deltaTime; }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Stationary }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
 
-	public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, Menu, LeftArrow, RightArrow, UpArrow, DownArrow }
+	public enum KeyCode { Escape }
 
 	public static class Input
 	{
