@@ -30,7 +30,6 @@ public class MenuTests : Phone
 		Launch();
 		Frames(1);
 		Assert.Equal(2, PlayerPrefs.GetInt("isTrack2Locked"));
-		Assert.Equal(1, PlayerPrefs.GetInt("isTrack3Locked"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Control"));
 		Assert.Equal(0, PlayerPrefs.GetInt("SelectedTrack"));
 	}

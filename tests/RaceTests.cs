@@ -45,7 +45,7 @@ public class RaceTests : Phone
 		Assert.Equal(new[] { "Peter", "My Car", "- - - - -", "- - - - -" }, rows);
 		Assert.True(Shows("-- : -- : --"));
 		Assert.True(Shows("Coins Collected: 50 coins "));
-		Assert.True(Shows("Reward:500 coins") || Shows("Reward: 500 coins"));
+		Assert.True(Shows("Reward: 500 coins"));
 		Assert.Equal(550f, PlayerPrefs.GetFloat("VartualAmount"));
 		Assert.False(PlayerCar.audio.isPlaying);
 		Tap("480/480_home");

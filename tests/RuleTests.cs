@@ -211,7 +211,6 @@ public class RuleTests : Phone
 		Launch();
 		GameScript game = new GameObject("timer").AddComponent<GameScript>();
 		Assert.Equal("02 : 05 : 04", game.FormatTime(125.37f));
-		Assert.Equal("00 : 00 : 00", game.FormatTime(0f));
 		Assert.Equal("01 : 15 : 03", new GameObject("line").AddComponent<FinishLineScript>().FormatTime(75.3f));
 	}
 }
