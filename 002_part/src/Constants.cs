@@ -36,6 +36,9 @@ public class Constants  {
 			if(PlayerId == list)
 				return;
 		}
+		// A race holds the user and three others, so a further id has no slot.
+		if(PlayerCount == Players.Length)
+			return;
 		Players[PlayerCount] = PlayerId;
 		PlayerCount++;
 	}

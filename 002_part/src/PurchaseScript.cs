@@ -136,7 +136,7 @@ public class PurchaseScript : MonoBehaviour {
 	/// Creates the i phone GU.
 	/// </summary>
 	private void CreateiPhoneGUI () {
-		GUI.DrawTexture(new Rect((Screen.width-Coin_iPhone.width/2)/2-10,Screen.height-Coin_iPhone.height/2-addHeight-10,Coin_iPhone.width/2,Coin_iPhone.height/2),Coin_iPad);
+		GUI.DrawTexture(new Rect((Screen.width-Coin_iPhone.width/2)/2-10,Screen.height-Coin_iPhone.height/2-addHeight-10,Coin_iPhone.width/2,Coin_iPhone.height/2),Coin_iPhone);
 		GUI.Label(new Rect((Screen.width-Coin_iPhone.width/2)/2-10 -76,Screen.height-Coin_iPhone.height/2-addHeight-13,Coin_iPad.width,Coin_iPad.height),GetVartualCurrencyAmount().ToString()+"coins","CoinWindow_iPhone");
 		
 		if (GUI.Button(new Rect((Screen.width-422)/2,110,422,29),"Bronze Pack : "+BRONZE+" coins ","Button_iPhone")) {
@@ -165,7 +165,7 @@ public class PurchaseScript : MonoBehaviour {
 	/// </summary>
 	private void CreateiPadGUI () {
 		GUI.DrawTexture(new Rect((Screen.width-Coin_iPad.width)/2,Screen.height-Coin_iPad.height-addHeight-19,Coin_iPad.width,Coin_iPad.height),Coin_iPad);
-		GUI.Label(new Rect((Screen.width-Coin_iPad.width)/2-10,Screen.height-Coin_iPad.height-addHeight-float.Parse("7.5"),Coin_iPad.width,Coin_iPad.height),string.Format("{0:0,0}",GetVartualCurrencyAmount())+" coins","CoinWindow_iPad");
+		GUI.Label(new Rect((Screen.width-Coin_iPad.width)/2-10,Screen.height-Coin_iPad.height-addHeight-7.5f,Coin_iPad.width,Coin_iPad.height),string.Format("{0:0,0}",GetVartualCurrencyAmount())+" coins","CoinWindow_iPad");
 		
 		if(Screen.width == 960)
 			CreateRatinaGUI();
