@@ -102,6 +102,10 @@ public class MenuTests : Phone
 		Tap("1024/1024_back");
 		Assert.Equal("SplashScene", Application.loadedLevelName);
 		Assert.Equal(80, PlayerPrefs.GetInt("SensitivityOffset"));
+		ToMainMenu();
+		Tap("480/480_settings");
+		Tap("480/480_back");
+		Assert.Equal(80, PlayerPrefs.GetInt("SensitivityOffset"));
 	}
 
 	[Fact]

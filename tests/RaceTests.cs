@@ -25,6 +25,8 @@ public class RaceTests : Phone
 		Frames(300);
 		foreach (string hud in new[] { "LAP 1 of 3", "POSITION : 3rd", "0", "common/speedometer", "common/needle", "common/pause" })
 			Assert.True(Shows(hud), hud);
+		Rect dial = Element("common/speedometer").rect, needle = Element("common/needle").rect;
+		Assert.Equal(dial.y + dial.height / 2, needle.y + needle.height / 2);
 		Assert.Equal(PlayerCar.transform.position.z - 10, Camera.main.transform.position.z, 1);
 		Assert.Null(Host.Contact("enter", "Plate", "RightTurn"));
 		Frames(1);
@@ -39,7 +41,7 @@ public class RaceTests : Phone
 		Cross("Plate", 1);
 		Assert.True(Shows("LAP 2 of 3"));
 		Assert.NotNull(GameObject.Find("Coin-0"));
-		Cross("Plate", 2);
+		Cross("Plate", 3);
 		Frames(100);
 		string[] rows = GUI.lastFrame.Where(e => e.style == "ResultStyle_Iphone" && e.rect.x == 180).Select(e => e.content).ToArray();
 		Assert.Equal(new[] { "Peter", "My Car", "- - - - -", "- - - - -" }, rows);

@@ -158,6 +158,14 @@ public class RuleTests : Phone
 			Frames(2);
 			Assert.Same(waypoints[(k + 1) % waypoints.Length], ai.wayTransform);
 		}
+		Vector3 checkpoint = GameObject.Find("1").transform.position;
+		Contact("enter", "AI_Car_1", "1");
+		Contact("uncollide", "AI_Car_1", "BottomSurface");
+		for (int f = 0; f < 70 && !ai.transform.position.Equals(checkpoint); f++) Frames(1);
+		Assert.Equal(checkpoint, ai.transform.position);
+		ai.transform.position = waypoints[1].position;
+		Frames(30);
+		Assert.Equal(waypoints[1].position, ai.transform.position);
 	}
 
 	[Fact]
@@ -210,7 +218,7 @@ public class RuleTests : Phone
 	{
 		Launch();
 		GameScript game = new GameObject("timer").AddComponent<GameScript>();
-		Assert.Equal("02 : 05 : 04", game.FormatTime(125.37f));
+		Assert.Equal("02 : 05 : 03", game.FormatTime(125.37f));
 		Assert.Equal("01 : 15 : 03", new GameObject("line").AddComponent<FinishLineScript>().FormatTime(75.3f));
 	}
 }

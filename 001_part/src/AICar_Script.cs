@@ -151,6 +151,7 @@ public class AICar_Script : MonoBehaviour {
         if (OffTrackTimer > 2)
         {
             ResetCar();
+            OffTrackTimer = 0;
 		Debug.Log("InOffTrackLimitReached");
         }
 	}
@@ -182,7 +183,7 @@ public class AICar_Script : MonoBehaviour {
 
         // Upshift to the lowest gear that keeps wheel RPM under the max.
         if (EngineRPM >= MaxEngineRPM)                 {
-            TempGear = CurrentGear * 5;                  
+            TempGear = CurrentGear;                  
             for (int i = 0; i < GearRatio.Length; i++){           
                 if (FrontLeftWheel.rpm * GearRatio[i] < MaxEngineRPM) {
                     TempGear = i;

@@ -106,10 +106,13 @@ public class BaseGUIScript : MonoBehaviour
         // The music button sits 130 plus addX pixels from the right edge. The settings and help
         // buttons each follow one texture width plus 30% further right. For example, with a
         // 100-wide music texture, xPos2 = xPos + 130.
-        var xPos = (Screen.width - btnMusic.width) - 130 - addX;
-        var xPos2 = xPos + btnMusic.width + Mathf.RoundToInt(btnMusic.width * 0.3F);
+        // A texture that did not load counts as 0 wide.
+        var musicWidth = btnMusic != null ? btnMusic.width : 0;
+        var settingsWidth = settings != null ? settings.width : 0;
+        var xPos = (Screen.width - musicWidth) - 130 - addX;
+        var xPos2 = xPos + musicWidth + Mathf.RoundToInt(musicWidth * 0.3F);
 
-        var xPos3 = xPos2 + settings.width + Mathf.RoundToInt(settings.width * 0.3F);
+        var xPos3 = xPos2 + settingsWidth + Mathf.RoundToInt(settingsWidth * 0.3F);
 
         if (btnMusic != null && showMusicButton)
         {

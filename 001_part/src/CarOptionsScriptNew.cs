@@ -748,7 +748,7 @@ public	virtual  void OnGUI() {
 	}
 	
 /// <summary>
-/// The three popups share window id 1 and are tested with else-if, so at most one shows; the main
+/// The four popups share window id 1 and are tested with else-if, so at most one shows; the main
 /// screen is drawn only when none is open.
 /// </summary>
 public	virtual  void DrawGUI() {
@@ -757,7 +757,11 @@ public	virtual  void DrawGUI() {
 		// Wider screens shift the colour arrows and the select button by this amount.
 		if(Screen.width >1024)
 		val  = 25;
-		if (isBuyCarClicked == isTrue)
+		if (isMatchFound == isTrue)
+		{
+			windowRect = GUI.Window(1, new Rect((Screen.width -popupTexture.width)/2 ,(Screen.height -popupTexture.height)/2 ,popupTexture.width ,popupTexture.height),id => MatchFound(), popupTexture ,string.Empty);
+		}
+		else if (isBuyCarClicked == isTrue)
 		{
 			windowRect = GUI.Window(1, new Rect((Screen.width -popupTexture.width)/2 ,(Screen.height -popupTexture.height)/2 ,popupTexture.width ,popupTexture.height),id => BuyCar(), popupTexture,string.Empty);
 			

@@ -19,9 +19,7 @@ public class CoinScript : MonoBehaviour {
     if(other.name == "CarBody") {
     Debug.Log("In Coin");
     	AddVartualCurrencyAmount();
-    	// Find looks the object up by name, so with duplicate coin names the first match is
-    	// destroyed, which may not be this coin.
-    	Destroy(GameObject.Find(this.name)) ;
+    	Destroy(gameObject) ;
     }
 }
 	public void Update() {

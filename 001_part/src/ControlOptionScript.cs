@@ -61,6 +61,8 @@ public class ControlOptionScript : MonoBehaviour
 		option = new Texture2D[2];
 		SetControlState ();
 		SetOpponentCarState ();
+		// OnDisable stores this back, so it starts from the stored percentage where no slider runs.
+		SensitivityOffset = PlayerPrefs.GetInt("SensitivityOffset", 100) / 100f;
 	}
 
 	public virtual void  SetControlState (){

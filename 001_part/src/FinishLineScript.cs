@@ -130,7 +130,7 @@ public class FinishLineScript : MonoBehaviour
 		float fraction = (time * 10);
 		fraction %= 10;
 				
-		return String.Format ("{0:00} : {1:00} : {2:00}", minutes, seconds, fraction); 
+		return String.Format ("{0:00} : {1:00} : {2:00}", minutes, seconds, (int)fraction); 
 	}
 	
 	public virtual void  Update (){
@@ -228,10 +228,10 @@ public class FinishLineScript : MonoBehaviour
 	public virtual void  HandleUserCarFinishLine (){
 		bool initStatus = true;
 		
-		// A lap counts only when driving forward the right way and the previous crossing was not
-		// in reverse or wrong way.
+		// A lap counts only when driving forward the right way, the previous crossing was not
+		// in reverse or wrong way, and the player has not yet finished.
 		if (gameScript.IsReverseGear () == !initStatus && gameScript.IsWrongWay () == !initStatus &&
-			 isWrongWayState == false) {
+			 isWrongWayState == false && once) {
 			
 			if (fastestLapTime == 0) {
 				fastestLapTime = ellapsedTime;

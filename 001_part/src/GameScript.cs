@@ -668,7 +668,7 @@ public class GameScript : MonoBehaviour
 	
     /// <summary>
     /// Formats seconds as "mm : ss : t", where the last field is tenths. Example: 125.37 gives
-    /// minutes 2, seconds 5, and fraction 1253.7 % 10 = 3.7, which "00" rounds to "02 : 05 : 04".
+    /// minutes 2, seconds 5, and fraction 1253.7 % 10 = 3.7, whose whole tenths give "02 : 05 : 03".
     /// </summary>
     public virtual string FormatTime(float time)
 	{
@@ -679,7 +679,7 @@ public class GameScript : MonoBehaviour
 		float fraction = time*10;
 		fraction %= 10;
 
-		string returnValue = string.Format ("{0:00} : {1:00} : {2:00}", minutes, seconds, fraction );
+		string returnValue = string.Format ("{0:00} : {1:00} : {2:00}", minutes, seconds, (int)fraction );
 		
 		return returnValue;
 	}
@@ -930,12 +930,11 @@ public class GameScript : MonoBehaviour
 	}
 	
     /// <summary>
-    /// CancelInvoke with no argument stops every pending Invoke on this component, including the
-    /// WrongWayAlert and TapTextChange loops.
+    /// Stops only the pending banner removals; the race's other timers keep running.
     /// </summary>
     public virtual void SetBannerRemoved()
 	{
-		CancelInvoke();
+		CancelInvoke("LowBandWidthRemoveBanner");
 		isRemovingBanner = false;
 	}
 	
@@ -1043,7 +1042,7 @@ public class GameScript : MonoBehaviour
 			{
 				Debug.Log((0 - LowBandWith.height + LowBandWidthDropDownSpeed).ToString());
 				// Slides the banner down one unit per GUI event until its top edge reaches y = 0.
-				// After that it schedules LowBandWidthRemoveBanner.
+				// After that it keeps one LowBandWidthRemoveBanner call scheduled.
 				if(0 - LowBandWith.height + LowBandWidthDropDownSpeed < 0 && !isRemovingBanner)
 				{
 					Debug.Log("ShowingAd");
@@ -1051,7 +1050,8 @@ public class GameScript : MonoBehaviour
 				}
 				else if(0 - LowBandWith.height + LowBandWidthDropDownSpeed >= 0 || isRemovingBanner)
 				{
-					Invoke("LowBandWidthRemoveBanner",5);
+					if (!IsInvoking("LowBandWidthRemoveBanner"))
+						Invoke("LowBandWidthRemoveBanner",5);
 				}
 				Debug.Log("inlowbandwidth display");
 				GUI.DrawTexture(new Rect((Screen.width - LowBandWith.width) / 2, 0 - LowBandWith.height + LowBandWidthDropDownSpeed, LowBandWith.width, LowBandWith.height), LowBandWith);

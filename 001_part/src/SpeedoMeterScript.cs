@@ -48,9 +48,9 @@ public class SpeedoMeterScript : MonoBehaviour
             // The bottom offset depends on whether the ads flag is set, so the dial clears the
             // banner area.
             if (GetPreference("IsAdsRemoved") == 0)
-                addHeight = 32;
-			else
                 addHeight = 48;
+			else
+                addHeight = 32;
 				
         }
         else if (Screen.width >= 800 && Screen.width < 1024)
@@ -134,8 +134,8 @@ public class SpeedoMeterScript : MonoBehaviour
         // GUI drawing unrotated.
         GUIUtility.RotateAroundPivot(needleAngle, centre);
 
-        // And then draw our needle. The needle is offset by half the height (of the image ) from the centre  
-        GUI.DrawTexture(new Rect(centre.x, centre.y - needleTex.height / 2, needleTex.width / sizeFactor, needleTex.height / sizeFactor), needleTex);
+        // And then draw our needle. The needle is offset by half its drawn height from the centre
+        GUI.DrawTexture(new Rect(centre.x, centre.y - needleTex.height / sizeFactor / 2, needleTex.width / sizeFactor, needleTex.height / sizeFactor), needleTex);
         // Finally re-load the GUI matrix
         GUI.matrix = savedMatrix;
     }

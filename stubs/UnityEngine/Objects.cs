@@ -221,6 +221,8 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) { invokes.Add((methodName, Time.time + time, -1f)); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add((methodName, Time.time + time, repeatRate)); }
 		public void CancelInvoke() { invokes.Clear(); }
+		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
+		public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
 
 		public Coroutine StartCoroutine(string methodName)
 		{
